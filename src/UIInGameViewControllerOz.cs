@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIInGameViewControllerOz : MonoBehaviour
+{
+    public UIResurrectMenuOz resurrectMenu2;
+}

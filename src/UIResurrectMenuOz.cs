@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIResurrectMenuOz : MonoBehaviour
+{
+    public void OnResurrect()
+    {
+        gameObject.SetActive(false);
+    }
+}
